@@ -232,6 +232,18 @@ public class ValueObject_Tests {
     }
 
     [TestMethod]
+    public void Set_Should_Raise_PropertyChanged() {
+
+        TestValueObject3 vo = new TestValueObject3(ValidityBehaviour.EnforceValidity);
+        string changedProperty = null;
+        vo.PropertyChanged += (sender, e) => changedProperty = e.PropertyName;
+
+        vo.StringValue = "test";
+
+        changedProperty.Should().Be("StringValue");
+    }
+
+    [TestMethod]
     public void Set_With_Invalid_Value_Should_Throw_Exception_If_Validity_Is_Enforced() {
 
         // With validity enforced, assigning null must raise the InvalidStateException from
@@ -241,6 +253,7 @@ public class ValueObject_Tests {
         Action action = () => vo.StringValue = null;
 
         action.ShouldThrow<InvalidStateException>();
+        vo.StringValue.Should().Be(String.Empty);
     }
 
     [TestMethod]
@@ -264,6 +277,7 @@ public class ValueObject_Tests {
         Action action = () => vo.StringValue = null;
 
         action.ShouldThrow<InvalidOperationException>();
+        vo.StringValue.Should().Be(String.Empty);
     }
     #endregion //Mutators
 }

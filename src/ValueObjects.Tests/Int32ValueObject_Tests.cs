@@ -1,3 +1,4 @@
+using System;
 using nBaclava;
 using FluentAssertions;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
@@ -71,6 +72,49 @@ namespace nBaclava.Tests
 			// changes the existing one.
 			testInt32 = ++testInt32;
 			testInt32.Value.Should().Be(3);
+		}
+
+		[TestMethod]
+		public void Operator_Increase_Should_Leave_Frozen_Operand_Unchanged()
+		{
+			TestInt32ValueObject original = new TestInt32ValueObject(2);
+			original.IsFrozen.Should().BeTrue();
+
+			TestInt32ValueObject incremented = original;
+			incremented++;
+
+			original.Value.Should().Be(2);
+			incremented.Value.Should().Be(3);
+		}
+
+		/// <summary>
+		/// A result that its type refuses throws that type's own exception, not a wrapped one.
+		/// </summary>
+		[TestMethod]
+		public void Operator_Minus_Should_Throw_Validation_Exception_If_Result_Is_Invalid()
+		{
+			TestPositiveInt32ValueObject vo = new TestPositiveInt32ValueObject(2);
+			Action action = () => vo = vo - 3;
+			action.ShouldThrow<InvalidStateException>();
+		}
+
+		public class TestPositiveInt32ValueObject : Int32ValueObject<TestPositiveInt32ValueObject>
+		{
+			public TestPositiveInt32ValueObject(int value) : base(value, FreezingBehaviour.AllowToBeFrozen, ValidityBehaviour.EnforceValidity)
+			{
+			}
+
+			public override bool TryValidate(out Exception exception)
+			{
+				exception = Value < 0 ? new InvalidStateException() : null;
+				return exception == null;
+			}
+		}
+
+		[TestMethod]
+		public void ToString_With_Format_Should_Let_The_Value_Format_Itself()
+		{
+			new TestInt32ValueObject(2).ToString("D3").Should().Be("002");
 		}
 
 		[TestMethod]

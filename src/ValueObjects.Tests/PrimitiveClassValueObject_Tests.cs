@@ -48,8 +48,8 @@ namespace nBaclava.Tests
         public void Initialization_With_Invalid_Value_Should_Throw_Exception_If_Validity_Is_Enforced()
         {
             TestPrimitiveClassValueObject vo;
-            // The shown subclass has no validation of its own, so any rejection of "not valid"
-            // here comes from the base type when validity is enforced.
+            // The subclass's TryValidate refuses "not valid"; with validity enforced the base
+            // constructor validates, so the refusal surfaces here.
             Action action = () => vo = new TestPrimitiveClassValueObject("not valid", ValidityBehaviour.EnforceValidValue);
             action.ShouldThrow<InvalidOperationException>();
         }
@@ -270,6 +270,15 @@ namespace nBaclava.Tests
             vo.CompareTo(other)
                 .Should()
                 .Be(-1);
+        }
+
+        [TestMethod]
+        public void CompareTo_Another_Type_Should_Throw_ArgumentException_If_Value_Is_Not_Null()
+        {
+            var vo = new TestPrimitiveClassValueObject("b");
+            Action action = () => vo.CompareTo(1);
+
+            action.ShouldThrow<ArgumentException>();
         }
 
         [TestMethod]
@@ -568,6 +577,21 @@ namespace nBaclava.Tests
             public TestPrimitiveClassValueObject(string value, ValidityBehaviour validityBehaviour)
                 : base(value, FreezingBehaviour.AllowToBeFrozen, validityBehaviour)
             {
+            }
+
+            /// <summary>
+            /// Only the text "not valid" is invalid; it is refused with an InvalidOperationException.
+            /// </summary>
+            public override bool TryValidate(out Exception exception)
+            {
+                if (Value == "not valid")
+                {
+                    exception = new InvalidOperationException();
+                    return false;
+                }
+
+                exception = null;
+                return true;
             }
 
             /// <summary>
