@@ -47,18 +47,16 @@ namespace nBaclava.Tests
         [TestMethod]
         public void Initialization_With_Invalid_Value_Should_Throw_Exception_If_Validity_Is_Enforced()
         {
-            TestPrimitiveClassValueObject vo;
             // The subclass's TryValidate refuses "not valid"; with validity enforced the base
             // constructor validates, so the refusal surfaces here.
-            Action action = () => vo = new TestPrimitiveClassValueObject("not valid", ValidityBehaviour.EnforceValidValue);
+            Action action = () => new TestPrimitiveClassValueObject("not valid", ValidityBehaviour.EnforceValidValue);
             action.ShouldThrow<InvalidOperationException>();
         }
 
         [TestMethod]
         public void Initialization_With_Valid_Value_Should_Not_Throw_Exception_If_Validity_Is_Enforced()
         {
-            TestPrimitiveClassValueObject vo;
-            Action action = () => vo = new TestPrimitiveClassValueObject("valid", ValidityBehaviour.EnforceValidValue);
+            Action action = () => new TestPrimitiveClassValueObject("valid", ValidityBehaviour.EnforceValidValue);
             action.ShouldNotThrow();
         }
 
